@@ -33,17 +33,17 @@ public abstract class MenuEntry : ButtonMod
 	{
 		DisableOnDrag = true;
 		player = PlayerController.Instance;
+		// Must exist before GetEntryType runs just below.
+		if (statics == null)
+		{
+			NewStatics();
+		}
 		// The save key gets the type name appended, e.g. "Gate-MapEntry-MapEntry".
 		saveName = SetSaveName() + "-" + GetEntryType();
 		plainToD = titleOrDescription;
 		// The plain title is kept first because the colour markup is added in place.
 		titleOrDescription = ColorFX.AddTextColor(titleOrDescription, todColor);
 		details = ColorFX.AddTextColor(details, dColor);
-		// Must exist before GetEntryType runs just below.
-		if (statics == null)
-		{
-			NewStatics();
-		}
 
 		// Add throws on duplicate keys, so two entries with the same save key in one session will
 		// fail.
