@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// The start: does the engine's part for one scene, sends what a player would, and prints what the
+/// Does the engine's part for one scene, sends what a player would, and prints what the
 /// game's scripts make of it.
 /// </summary>
 public static class Program

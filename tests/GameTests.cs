@@ -5,8 +5,8 @@ using Xunit;
 using AnimationOrTween;
 
 /// <summary>
-/// One test a job through the example's scene, then the rules the jobs rest on. The scene and
-/// its statics are shared, so the tests of this one class run one at a time.
+/// One test a feature through the example's scene, then the rules the features rest on. The scene
+/// and its statics are shared, so the tests of this one class run one at a time.
 /// </summary>
 public class GameTests
 {
